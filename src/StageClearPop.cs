@@ -77,6 +77,7 @@ public class StageClearPop : MonoBehaviour
 	{
 		cleartxt.gameObject.SetActive( true );
 		Singleton <SoundManager>.Instance.PlayEffect( "clear" , false );
+		StartCoroutine( EffectStart( ) );
 	}
 
 	public void StageClear_Pop( )

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class BackClickPop : MonoBehaviour
+{
+	public abstract void BackButtonClick();
+}

@@ -1,0 +1,10 @@
+public enum ColorType
+{
+	Red = 1,
+	Yellow,
+	Green,
+	Blue,
+	Purple,
+	Orange,
+	Rnd
+}

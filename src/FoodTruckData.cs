@@ -1,0 +1,4 @@
+public class FoodTruckData
+{
+	public int m_MyFoodTruckGrade;
+}

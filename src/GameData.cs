@@ -1,0 +1,8 @@
+public class GameData
+{
+	public int MyGold;
+
+	public int NowMissionLevel;
+
+	public FoodTruckData MyFoodTruckData = new FoodTruckData();
+}

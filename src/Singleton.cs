@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
+{
+	private static T m_Instance;
+
+	public static T Instance
+	{
+		get
+		{
+			if (m_Instance == null)
+			{
+				m_Instance = new GameObject(typeof(T).Name).AddComponent<T>();
+			}
+			return m_Instance;
+		}
+	}
+}

@@ -1,0 +1,6 @@
+public class StageItemManager : Singleton<StageItemManager>
+{
+	public int CurrentPart;
+
+	public int TotalnowStage;
+}
