@@ -5,7 +5,7 @@ using Xunit;
 
 public class PopupTests : SceneTest
 {
-	private const int Popup = 5;
+	private const int PopupIndex = 5;
 
 	private static GameData Data { get { return GameManager.Instance.m_GameData; } }
 
@@ -33,7 +33,7 @@ public class PopupTests : SceneTest
 		{
 			clear.effectstar.Add(Add<ParticleSystem>("star" + i, popup.transform));
 		}
-		SetupPopups(popup, Popup);
+		SetupPopups(popup, PopupIndex);
 		return clear;
 	}
 
@@ -42,7 +42,7 @@ public class PopupTests : SceneTest
 	{
 		StageClearPop clear = StageClear();
 		Data.MyFoodTruckData.m_MyFoodTruckGrade = 4;
-		Push(Popup);
+		Push(PopupIndex);
 
 		Assert.Equal("4", clear.truck.trucksprite.spriteName);
 		Assert.Equal(450f, clear.truck.transform.localPosition.x);
@@ -59,7 +59,7 @@ public class PopupTests : SceneTest
 		Run(1f);
 		Assert.Equal(-450f, clear.truck.transform.localPosition.x, 3);
 		Assert.False(clear.cleartxt.activeSelf);
-		Assert.False(IsOpen(Popup));
+		Assert.False(IsOpen(PopupIndex));
 		Assert.True(IsOpen(18));
 	}
 
@@ -72,7 +72,7 @@ public class PopupTests : SceneTest
 			GameManager.Instance.m_specialmissionchk = true;
 			GameManager.Instance.m_specialmissionstart = true;
 			Data.NowMissionLevel = levelAndPopup[0];
-			Push(Popup);
+			Push(PopupIndex);
 			Run(2f);
 
 			Assert.Equal(levelAndPopup[0] + 1, PlayerPrefs.GetInt("nowmissionlevel"));
@@ -95,8 +95,8 @@ public class PopupTests : SceneTest
 		sale.goldlabel = Label(popup);
 		sale.info = Label(popup);
 		sale.Button = Label(popup);
-		SetupPopups(popup, Popup);
-		Push(Popup);
+		SetupPopups(popup, PopupIndex);
+		Push(PopupIndex);
 
 		Assert.Equal("SUPER SALE", sale.title.text);
 		Assert.Equal("$0.99", sale.saleprice.text);
@@ -105,7 +105,7 @@ public class PopupTests : SceneTest
 		Assert.Equal("Buy", sale.Button.text);
 		sale.buybuttonclick();
 		Assert.False(popup.activeSelf);
-		Push(Popup);
+		Push(PopupIndex);
 		sale.BackButtonClick();
 		Assert.False(popup.activeSelf);
 	}
@@ -129,9 +129,9 @@ public class PopupTests : SceneTest
 			entry.gradelabel = Label(entry.gameObject);
 			entries.Add(entry);
 		}
-		SetupPopups(popup, Popup);
+		SetupPopups(popup, PopupIndex);
 		Data.MyFoodTruckData.m_MyFoodTruckGrade = 2;
-		Push(Popup);
+		Push(PopupIndex);
 
 		Assert.Equal("Truck Album", album.titletxt.text);
 		Assert.Equal("3. Taco Wagon", entries[2].gradelabel.text);
@@ -145,7 +145,7 @@ public class PopupTests : SceneTest
 		Assert.False(popup.activeSelf);
 
 		Data.MyFoodTruckData.m_MyFoodTruckGrade = 3;
-		Push(Popup);
+		Push(PopupIndex);
 		Assert.Equal("4. Waffle Van", entries[3].gradelabel.text);
 		Assert.Equal(1f, entries[3].bg.color.r);
 		Assert.True(entries[3].truckicon.enabled);
@@ -172,7 +172,7 @@ public class PopupTests : SceneTest
 			}
 			info.infolist.Add(layout.gameObject);
 		}
-		SetupPopups(popup, Popup);
+		SetupPopups(popup, PopupIndex);
 		return info;
 	}
 
@@ -187,7 +187,7 @@ public class PopupTests : SceneTest
 		TruckInfoPop info = TruckInfo();
 		GameManager.Instance.m_FoodTruckAlbumIndex = 3;
 		StageItemManager.Instance.CurrentPart = 1;
-		Push(Popup);
+		Push(PopupIndex);
 
 		Assert.Equal("4. Waffle Van", info.titletxt.text);
 		Assert.Equal("3", info.MyTruck.trucksprite.spriteName);
@@ -206,13 +206,13 @@ public class PopupTests : SceneTest
 	{
 		TruckInfoPop info = TruckInfo();
 		GameManager.Instance.m_FoodTruckAlbumIndex = 5;
-		Push(Popup);
+		Push(PopupIndex);
 		Assert.Equal("6. Burger Truck", info.titletxt.text);
 		Assert.Equal(new[] { "Moves +2", "Butterflies +2", "Gold +5" }, Lines(info, 2));
 		info.BackButtonClick();
 
 		CarPortManager.Instance.m_mybesttruckclickchk = true;
-		Push(Popup);
+		Push(PopupIndex);
 		Assert.Equal("1. Hot Dog Cart", info.titletxt.text);
 		Assert.False(CarPortManager.Instance.m_mybesttruckclickchk);
 		Assert.Empty(info.infotxtlist);
@@ -235,10 +235,10 @@ public class PopupTests : SceneTest
 		Serialize(shop, "BuyCover", new GameObject("buycover"));
 		Serialize(shop, "ItemRoot", new GameObject("item"));
 		Serialize(shop, "HideButtons", new List<GameObject> { new GameObject("left"), new GameObject("right") });
-		SetupPopups(popup, Popup);
+		SetupPopups(popup, PopupIndex);
 		Data.MyFoodTruckData.m_MyFoodTruckGrade = ownedGrade;
 		Data.MyGold = gold;
-		Push(Popup);
+		Push(PopupIndex);
 		return shop;
 	}
 
@@ -266,16 +266,16 @@ public class PopupTests : SceneTest
 		Assert.Equal(5000, Data.MyGold);
 		Assert.Equal(5000, PlayerPrefs.GetInt("MyGold"));
 		Assert.Equal(5000.ToString("N0"), worldMap.goldlabel.text);
-		Assert.False(IsOpen(Popup));
+		Assert.False(IsOpen(PopupIndex));
 		Assert.True(IsOpen(37));
 		Assert.True(GameManager.Instance.m_randombestgrade);
 		Assert.Equal(9, Data.MyFoodTruckData.m_MyFoodTruckGrade);
 		Assert.Equal(9, PlayerPrefs.GetInt("myfoodtruckgrade"));
 		Assert.Contains("Analytics UseGold: stage 42, FoodTruck, 30000", log);
 
-		Push(Popup);
+		Push(PopupIndex);
 		shop.ExitClick();
-		Assert.False(IsOpen(Popup));
+		Assert.False(IsOpen(PopupIndex));
 	}
 
 	[Fact]
@@ -323,7 +323,7 @@ public class PopupTests : SceneTest
 		shop.Init();
 		shop.OnClickBuyItem();
 		Assert.False(IsOpen(2) || IsOpen(37));
-		Assert.True(IsOpen(Popup));
+		Assert.True(IsOpen(PopupIndex));
 		Assert.Equal(1000000, Data.MyGold);
 	}
 }
