@@ -210,6 +210,11 @@ public class Border : MonoBehaviour
         rt.CombineMeshes(ben, true, false);
         rt.RecalculateBounds();
 
+        foreach (Mesh outline in outlines)
+        {
+            DestroyImmediate(outline);
+        }
+
         return rt;
     }
 

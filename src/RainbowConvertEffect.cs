@@ -36,6 +36,7 @@ public class RainbowConvertEffect : MonoBehaviour
     private bool vibration_Start;
     private bool on = true;
     public float VibrationTime = 0.9f;
+    private float RunVibrationTime;
 
     public void SetInfo(GameObject start, GameObject end, float time, ColorType colorType = ColorType.Rnd, List<EffectOptions> options = null, Action onComplete = null)
     {
@@ -70,14 +71,15 @@ public class RainbowConvertEffect : MonoBehaviour
         Invoke("ReStore", RunTime + 0.2f);
         Invoke("RePosition", RunTime);
 
-        // Vibration may not last longer than the move itself.
-        if (VibrationTime > time)
-            VibrationTime = time;
+        // Vibration may not last longer than the move itself, and ends with it.
+        RunVibrationTime = VibrationTime;
+        if (RunVibrationTime > time)
+            RunVibrationTime = time;
 
         if (options != null && options.Contains(EffectOptions.Vibration_Start))
-            Invoke("OnVibration_Start", VibrationTime);
+            Invoke("OnVibration_Start", RunTime - RunVibrationTime);
         if (options != null && options.Contains(EffectOptions.Vibration_End))
-            Invoke("OnVibration_End", VibrationTime);
+            Invoke("OnVibration_End", RunTime - RunVibrationTime);
 
         DoMove();
         WorldModule.Play();
@@ -102,14 +104,14 @@ public class RainbowConvertEffect : MonoBehaviour
 
     private void OnVibration_Start()
     {
-        Start.transform.DOScale(Start.transform.localScale.x * 1.2f, VibrationTime);
+        Start.transform.DOScale(Start.transform.localScale.x * 1.2f, RunVibrationTime);
         vibration_Start = true;
         vibration = true;
     }
 
     private void OnVibration_End()
     {
-        End.transform.DOScale(End.transform.localScale.x * 1.2f, VibrationTime);
+        End.transform.DOScale(End.transform.localScale.x * 1.2f, RunVibrationTime);
         vibration_End = true;
         vibration = true;
     }
@@ -129,6 +131,8 @@ public class RainbowConvertEffect : MonoBehaviour
     private void ReStore()
     {
         vibration = false;
+        vibration_End = false;
+        vibration_Start = false;
         Start = null;
         End = null;
 
@@ -137,19 +141,26 @@ public class RainbowConvertEffect : MonoBehaviour
 
     private void RePosition()
     {
-        // Only x is restored, undoing the shake; y and z changes are kept.
+        // Only x is restored, undoing the shake, which stops here; y and z changes are kept.
         Vector3 pos2 = End.transform.position;
         pos2.x = EndPosition.x;
         End.transform.position = pos2;
 
         if (vibration)
+        {
+            End.transform.DOKill();
             End.transform.localScale = Vector3.one;
+        }
 
         Vector3 pos = Start.transform.position;
         pos.x = StartPosition.x;
         Start.transform.position = pos;
 
         if (vibration)
+        {
+            Start.transform.DOKill();
             Start.transform.localScale = Vector3.one;
+        }
+        vibration = false;
     }
 }

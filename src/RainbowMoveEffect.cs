@@ -20,6 +20,7 @@ public class RainbowMoveEffect : MonoBehaviour
     private bool vibration;
     private bool on = true;
     public float VibrationTime = 0.8f;
+    private float m_VibrationTime;
 
     private Vector3 m_EndPos = Vector3.zero;
     
@@ -40,14 +41,14 @@ public class RainbowMoveEffect : MonoBehaviour
         Invoke("ReStore", m_Time + 1.4f);
         Invoke("RePosition", m_Time);
 
-        // The move starts 0.1 s late, and vibration waits the same extra 0.1 s after the move
-        // time.
+        // The move starts 0.1 s late; vibration fills the last VibrationTime before the move time.
         Invoke("DoMove", 0.1f);
 
-        if (VibrationTime > time)
-            VibrationTime = time;
+        m_VibrationTime = VibrationTime;
+        if (m_VibrationTime > time)
+            m_VibrationTime = time;
 
-        Invoke("OnVibration", m_Time + 0.1f);
+        Invoke("OnVibration", m_Time - m_VibrationTime);
     }
 
     void Update()
@@ -68,7 +69,7 @@ public class RainbowMoveEffect : MonoBehaviour
 
     void OnVibration()
     {
-        m_EndItem.transform.DOScale(m_EndItem.transform.localScale.x * 1.2f, VibrationTime);
+        m_EndItem.transform.DOScale(m_EndItem.transform.localScale.x * 1.2f, m_VibrationTime);
         vibration = true;
     }
 
@@ -92,8 +93,10 @@ public class RainbowMoveEffect : MonoBehaviour
 
     void RePosition()
     {
-        // Only x goes back to the stored end position; scale is forced to one and the piece is
-        // reactivated.
+        // The shake and growth stop; only x goes back to the stored end position, scale is forced
+        // to one and the piece is reactivated.
+        vibration = false;
+        m_EndItem.transform.DOKill();
         Vector3 pos2 = m_EndItem.transform.position;
         pos2.x = m_EndPos.x;
         m_EndItem.transform.position = pos2;

@@ -70,7 +70,7 @@ public class TruckInfoPop : BackClickPop
 			this.infotxtlist.Add(item);
 			num++;
 		}
-		if (Singleton<TableDataManager>.Instance.m_Foodtruck[this.truckGrade].scoreplus > 0)
+		if (Singleton<TableDataManager>.Instance.m_Foodtruck[this.truckGrade].butterflyplus > 0)
 		{
 			string item2 = Singleton<TableDataManager>.Instance.GetLocalizeText(121) + Singleton<TableDataManager>.Instance.m_Foodtruck[this.truckGrade].butterflyplus.ToString();
 			this.infotxtlist.Add(item2);

@@ -1,6 +1,7 @@
 // Stand-in for DOTween (DG.Tweening): tweens and sequences that move their values over the engine
 // stand-in's stepped time, driven from the Update of one hidden component, with the eases the
-// scripts name. A tween takes its start value when it first runs, as DOTween does.
+// scripts name. A tween takes its start value when it first runs, as DOTween does, and DOKill stops
+// the tweens of a target.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,6 +20,7 @@ namespace DG.Tweening
 
 	public class Tween
 	{
+		internal object m_Target;
 		internal float m_Duration;
 		internal Ease m_Ease = Ease.OutQuad;
 		private double m_Elapsed;
@@ -77,8 +79,9 @@ namespace DG.Tweening
 		private readonly Func<Action<float>> m_Startup;
 		private Action<float> m_Setter;
 
-		internal Tweener(float duration, Func<Action<float>> startup)
+		internal Tweener(object target, float duration, Func<Action<float>> startup)
 		{
+			m_Target = target;
 			m_Duration = duration;
 			m_Startup = startup;
 		}
@@ -149,7 +152,7 @@ namespace DG.Tweening
 	{
 		public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
 		{
-			return new Tweener(duration, () =>
+			return new Tweener(target, duration, () =>
 			{
 				Vector3 from = target.position;
 				return t => target.position = from + (endValue - from) * t;
@@ -158,7 +161,7 @@ namespace DG.Tweening
 
 		public static Tweener DOScale(this Transform target, float endValue, float duration)
 		{
-			return new Tweener(duration, () =>
+			return new Tweener(target, duration, () =>
 			{
 				Vector3 from = target.localScale;
 				Vector3 to = new Vector3(endValue, endValue, endValue);
@@ -168,7 +171,7 @@ namespace DG.Tweening
 
 		public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
 		{
-			return new Tweener(duration, () =>
+			return new Tweener(target, duration, () =>
 			{
 				float from = target.localPosition.x;
 				return t =>
@@ -178,6 +181,11 @@ namespace DG.Tweening
 					target.localPosition = position;
 				};
 			});
+		}
+
+		public static int DOKill(this Component target)
+		{
+			return DOTweenComponent.Tweens.RemoveAll(t => t.m_Target == target);
 		}
 	}
 

@@ -89,23 +89,24 @@ public class EffectTests : SceneTest
 		GameObject start = Piece("start", 0f);
 		GameObject end = Piece("end", 3f);
 		bool completed = false;
-		effect.SetInfo(start, end, 1.05f, ColorType.Green, new List<Options> { Options.Vibration_Start, Options.Vibration_End }, () => completed = true);
+		effect.SetInfo(start, end, 0.9f, ColorType.Green, new List<Options> { Options.Vibration_Start, Options.Vibration_End }, () => completed = true);
 
 		ParticleSystem world = effect.GetComponentInChildren<ParticleSystem>();
 		Assert.Equal(2f / 6f, world.textureSheetAnimation.startFrame.constantMin, 4);
 		Assert.True(world.isPlaying);
 		AssertAt(new Vector3(0f, 1f, -0.15f), effect.transform.position);
-		Run(0.95f);
+		Run(0.8f);
 		Assert.False(completed);
 		Assert.True(start.transform.localScale.x > 1f && end.transform.localScale.x > 1f);
-		Assert.Equal(3.05f, end.transform.position.x, 4);
+		Assert.Equal(2.95f, end.transform.position.x, 4);
 		Run(0.1f);
 		Assert.True(completed);
 		AssertAt(new Vector3(3f, 1f, -0.5f), effect.transform.position);
-		Assert.Equal(0f, start.transform.position.x, 4);
-		Assert.Equal(3f, end.transform.position.x, 4);
+		Run(0.15f);
+		Assert.Equal(new[] { 0f, 3f }, new[] { start.transform.position.x, end.transform.position.x });
+		Assert.Equal(new[] { 1f, 1f }, new[] { start.transform.localScale.x, end.transform.localScale.x });
 		Assert.False(Pooled(effect));
-		Run(0.2f);
+		Run(0.1f);
 		Assert.True(Pooled(effect));
 	}
 
@@ -143,13 +144,14 @@ public class EffectTests : SceneTest
 		Assert.Equal(0f, effect.transform.position.x);
 		Run(0.4f);
 		Assert.InRange(effect.transform.position.x, 0.5f, 1.9f);
+		Assert.True(end.transform.localScale.x > 0.5f);
 		Run(0.4f);
 		Assert.Equal(2f, end.transform.position.x, 4);
 		Assert.Equal(1f, end.transform.localScale.x);
 		Assert.True(end.activeSelf);
 		Run(0.15f);
-		Assert.True(end.transform.localScale.x > 1f);
-		Assert.Equal(2.05f, end.transform.position.x, 4);
+		Assert.Equal(1f, end.transform.localScale.x);
+		Assert.Equal(2f, end.transform.position.x, 4);
 		Assert.False(Pooled(effect));
 		Run(1.25f);
 		Assert.True(Pooled(effect));
