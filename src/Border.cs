@@ -61,7 +61,6 @@ public class Border : MonoBehaviour
         float blockSize = BlockPixel * 0.01f;
         float _round = round * 0.01f;
         float _lineWidth = lineWidth * 0.01f;
-        float _lineUVScale = lineUVScale;
 
         if (mesh != null)
         {
@@ -69,7 +68,7 @@ public class Border : MonoBehaviour
             mesh = null;
         }
 
-        mesh = CreateBorderMesh(data, blockSize, _round, _lineWidth, _lineUVScale);
+        mesh = CreateBorderMesh(data, blockSize, _round, _lineWidth, lineUVScale);
         GetComponent<MeshFilter>().sharedMesh = mesh;
     }
 
@@ -197,17 +196,17 @@ public class Border : MonoBehaviour
 
         //CombineInstances
         Mesh rt = new Mesh();
-        CombineInstance[] ben = new CombineInstance[outlines.Count];
+        CombineInstance[] combine = new CombineInstance[outlines.Count];
 
         for (int i = 0; i < outlines.Count; i++)
         {
-            ben[i].mesh = outlines[i];
-            ben[i].subMeshIndex = 0;
+            combine[i].mesh = outlines[i];
+            combine[i].subMeshIndex = 0;
         }
 
         // mergeSubMeshes is true so everything lands in submesh 0; useMatrices is false because
         // the CombineInstance transforms are left unset.
-        rt.CombineMeshes(ben, true, false);
+        rt.CombineMeshes(combine, true, false);
         rt.RecalculateBounds();
 
         foreach (Mesh outline in outlines)
@@ -352,9 +351,9 @@ public class Border : MonoBehaviour
     }
 
     /// <summary>
-    /// Traces the boundary of one label clockwise-free walk from the block just below-left of its
-    /// first cell. Returns a closed loop whose last point equals the first, or null if the label is
-    /// absent or the start block is empty or full.
+    /// Traces the boundary of one label, walking block by block from the block just below-left of
+    /// its first cell. Returns a closed loop whose last point equals the first, or null if the label
+    /// is absent or the start block is empty or full.
     /// </summary>
     private static Point[] DetectingMarchingSquares(ListMeshInfo data, int label)
     {
@@ -365,18 +364,18 @@ public class Border : MonoBehaviour
             return null;
         }
 
-        Point firstPos = new Point();
-        firstPos.x = first.x;
-        firstPos.y = first.y;
+        Point pos = new Point();
+        pos.x = first.x;
+        pos.y = first.y;
         // Stepping back one cell puts the first cell at the top-right of the 2x2 block, so the
         // start block always holds a boundary.
-        firstPos.x -= 1;
-        firstPos.y -= 1;
+        pos.x -= 1;
+        pos.y -= 1;
 
-        int firstX = firstPos.x;
-        int firstY = firstPos.y;
+        int firstX = pos.x;
+        int firstY = pos.y;
 
-        int first_direction = CheckMarchingSquare(data, firstPos.x, firstPos.y, label);
+        int first_direction = CheckMarchingSquare(data, pos.x, pos.y, label);
 
         if (first_direction == 0 || first_direction == 15)
         {
@@ -384,16 +383,16 @@ public class Border : MonoBehaviour
         }
 
         List<Point> pos_list = new List<Point>();
-        pos_list.Add(firstPos);
+        pos_list.Add(pos);
 
         int prev_direction = -1;
         do
         {
             // A fresh Point each step, because the list keeps references to every earlier
             // position.
-            firstPos = new Point { x = firstPos.x, y = firstPos.y };
+            pos = new Point { x = pos.x, y = pos.y };
             int direction = -1;
-            switch (CheckMarchingSquare(data, firstPos.x, firstPos.y, label))
+            switch (CheckMarchingSquare(data, pos.x, pos.y, label))
             {
                 case 8:
                 case 9:
@@ -430,24 +429,24 @@ public class Border : MonoBehaviour
             switch (direction)
             {
                 case 0:
-                    firstPos.y += 1;
+                    pos.y += 1;
                     break;
                 case 1:
-                    firstPos.x += 1;
+                    pos.x += 1;
                     break;
                 case 2:
-                    firstPos.y -= 1;
+                    pos.y -= 1;
                     break;
                 case 3:
-                    firstPos.x -= 1;
+                    pos.x -= 1;
                     break;
                 default:
                     break;
             }
 
-            pos_list.Add(firstPos);
+            pos_list.Add(pos);
             prev_direction = direction;
-        } while (firstX != firstPos.x || firstY != firstPos.y);
+        } while (firstX != pos.x || firstY != pos.y);
 
         return pos_list.ToArray();
     }
@@ -486,11 +485,11 @@ public class Border : MonoBehaviour
 
             Vector3 before_dir = (vec[before] - vec[i]).normalized;
             Vector3 after_dir = (vec[after] - vec[i]).normalized;
-            float result2 = Vector3.Dot(before_dir, after_dir);
+            float dot = Vector3.Dot(before_dir, after_dir);
 
             // Dot near 0 means the two edges meet at about 90 degrees; nearly straight points are
             // left alone.
-            if (Mathf.Abs(result2) < 0.1f)
+            if (Mathf.Abs(dot) < 0.1f)
             {
                 result.Add(vec[i] + before_dir * radius);
                 // For a square corner with radius 0.07, the middle point sits 0.021 along each
@@ -558,7 +557,6 @@ public class Border : MonoBehaviour
             lastV = Vector3.Cross(diff1, lookVec).normalized;
         }
 
-        int n2 = 0;
         for (int i = 0, n = pos.Length; i < n; i++)
         {
             Vector3 p = pos[i];
@@ -573,44 +571,43 @@ public class Border : MonoBehaviour
 
             Vector3 N = (lastV + v).normalized;
             float angle = Vector3.Angle(diff, N);
-            float rad = Mathf.Sin(Mathf.Deg2Rad * angle);
+            float sin = Mathf.Sin(Mathf.Deg2Rad * angle);
             // Widening by 1/sin keeps the line width constant across a corner: at a 90-degree turn
             // the miter direction meets the edge at 45 degrees, giving about 1.41 times the half
             // width.
-            float pow = (1 / rad);
+            float widthScale = 1 / sin;
 
             switch (Loffset)
             {
                 case LineOffset.Centered:
-                    offsetV = (lastV + v).normalized * lineWidth * 0.5f * pow;
-                    vertices[n2 * 2] = p - offsetV;
-                    vertices[n2 * 2 + 1] = p + offsetV;
+                    offsetV = (lastV + v).normalized * lineWidth * 0.5f * widthScale;
+                    vertices[i * 2] = p - offsetV;
+                    vertices[i * 2 + 1] = p + offsetV;
                     break;
                 case LineOffset.Inner:
                     offsetV = (lastV + v).normalized * lineWidth;
-                    vertices[n2 * 2] = p - offsetV;
-                    vertices[n2 * 2 + 1] = p;
+                    vertices[i * 2] = p - offsetV;
+                    vertices[i * 2 + 1] = p;
                     break;
                 case LineOffset.Outer:
                     offsetV = (lastV + v).normalized * lineWidth;
-                    vertices[n2 * 2] = p;
-                    vertices[n2 * 2 + 1] = p + offsetV;
+                    vertices[i * 2] = p;
+                    vertices[i * 2 + 1] = p + offsetV;
                     break;
             }
 
             if (!flipY)
             {
-                uvs[n2 * 2] = new Vector2(lengths[i], 0);
-                uvs[n2 * 2 + 1] = new Vector2(lengths[i], 1);
+                uvs[i * 2] = new Vector2(lengths[i], 0);
+                uvs[i * 2 + 1] = new Vector2(lengths[i], 1);
             }
             else
             {
-                uvs[n2 * 2] = new Vector2(lengths[i], 1);
-                uvs[n2 * 2 + 1] = new Vector2(lengths[i], 0);
+                uvs[i * 2] = new Vector2(lengths[i], 1);
+                uvs[i * 2 + 1] = new Vector2(lengths[i], 0);
             }
 
             lastV = v;
-            n2++;
         }
 
         Mesh mesh = new Mesh();
