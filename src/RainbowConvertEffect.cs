@@ -142,9 +142,9 @@ public class RainbowConvertEffect : MonoBehaviour
     private void RePosition()
     {
         // Only x is restored, undoing the shake, which stops here; y and z changes are kept.
-        Vector3 pos2 = End.transform.position;
-        pos2.x = EndPosition.x;
-        End.transform.position = pos2;
+        Vector3 endPos = End.transform.position;
+        endPos.x = EndPosition.x;
+        End.transform.position = endPos;
 
         if (vibration)
         {
@@ -152,9 +152,9 @@ public class RainbowConvertEffect : MonoBehaviour
             End.transform.localScale = Vector3.one;
         }
 
-        Vector3 pos = Start.transform.position;
-        pos.x = StartPosition.x;
-        Start.transform.position = pos;
+        Vector3 startPos = Start.transform.position;
+        startPos.x = StartPosition.x;
+        Start.transform.position = startPos;
 
         if (vibration)
         {

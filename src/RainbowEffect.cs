@@ -28,7 +28,7 @@ public class RainbowEffect : MonoBehaviour
 
         // The line fades from the start end to the end end over about a third of a second.
         Line_Alpha = 0f;
-        m_LineRenderer.startColor = new Color(1, 1, 1, 1);
+        m_LineRenderer.startColor = Color.white;
         m_LineRenderer.endColor = new Color(1, 1, 1, 0);
     }
 

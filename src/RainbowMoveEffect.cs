@@ -97,9 +97,9 @@ public class RainbowMoveEffect : MonoBehaviour
         // to one and the piece is reactivated.
         vibration = false;
         m_EndItem.transform.DOKill();
-        Vector3 pos2 = m_EndItem.transform.position;
-        pos2.x = m_EndPos.x;
-        m_EndItem.transform.position = pos2;
+        Vector3 pos = m_EndItem.transform.position;
+        pos.x = m_EndPos.x;
+        m_EndItem.transform.position = pos;
         m_EndItem.transform.localScale = Vector3.one;
         m_EndItem.SetActive(true);
     }
