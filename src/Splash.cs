@@ -15,7 +15,7 @@ public class Splash : MonoBehaviour
 		base.StartCoroutine(this.CompanylogoStart());
 		// Height is width * 16 / 9 in integer math, so a width of 1080 gives 1920, in windowed
 		// mode.
-		UnityEngine.Screen.SetResolution(Screen.width, Screen.width * 16/9, false);
+		Screen.SetResolution(Screen.width, Screen.width * 16/9, false);
 	}
 
 	/// <summary>

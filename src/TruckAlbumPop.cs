@@ -28,7 +28,7 @@ public class TruckAlbumPop : BackClickPop
 			// an "n. ????" label where n = i + 1.
 			if (GameManager.Instance.m_GameData.MyFoodTruckData.m_MyFoodTruckGrade < i)
 			{
-				child.GetComponentInChildren<AlbumTruck>().bg.color = new Color(0f, 0f, 0f);
+				child.GetComponentInChildren<AlbumTruck>().bg.color = Color.black;
 				child.GetComponentInChildren<AlbumTruck>().truckicon.enabled = false;
 				child.GetComponentInChildren<AlbumTruck>().Grade = i;
 				child.GetComponentInChildren<AlbumTruck>().gradelabel.text = (i + 1).ToString() + ". ???? ";

@@ -66,26 +66,22 @@ public class TruckInfoPop : BackClickPop
 		int num = -1;
 		if (Singleton<TableDataManager>.Instance.m_Foodtruck[this.truckGrade].moveplus > 0)
 		{
-			string item = Singleton<TableDataManager>.Instance.GetLocalizeText(120) + Singleton<TableDataManager>.Instance.m_Foodtruck[this.truckGrade].moveplus.ToString();
-			this.infotxtlist.Add(item);
+			this.infotxtlist.Add(Singleton<TableDataManager>.Instance.GetLocalizeText(120) + Singleton<TableDataManager>.Instance.m_Foodtruck[this.truckGrade].moveplus.ToString());
 			num++;
 		}
 		if (Singleton<TableDataManager>.Instance.m_Foodtruck[this.truckGrade].butterflyplus > 0)
 		{
-			string item2 = Singleton<TableDataManager>.Instance.GetLocalizeText(121) + Singleton<TableDataManager>.Instance.m_Foodtruck[this.truckGrade].butterflyplus.ToString();
-			this.infotxtlist.Add(item2);
+			this.infotxtlist.Add(Singleton<TableDataManager>.Instance.GetLocalizeText(121) + Singleton<TableDataManager>.Instance.m_Foodtruck[this.truckGrade].butterflyplus.ToString());
 			num++;
 		}
 		if (Singleton<TableDataManager>.Instance.m_Foodtruck[this.truckGrade].goldplus > 0)
 		{
-			string item3 = Singleton<TableDataManager>.Instance.GetLocalizeText(122) + Singleton<TableDataManager>.Instance.m_Foodtruck[this.truckGrade].goldplus.ToString();
-			this.infotxtlist.Add(item3);
+			this.infotxtlist.Add(Singleton<TableDataManager>.Instance.GetLocalizeText(122) + Singleton<TableDataManager>.Instance.m_Foodtruck[this.truckGrade].goldplus.ToString());
 			num++;
 		}
 		if (Singleton<TableDataManager>.Instance.m_Foodtruck[this.truckGrade].bonusplus > 0)
 		{
-			string item4 = Singleton<TableDataManager>.Instance.GetLocalizeText(123) + Singleton<TableDataManager>.Instance.m_Foodtruck[this.truckGrade].bonusplus.ToString();
-			this.infotxtlist.Add(item4);
+			this.infotxtlist.Add(Singleton<TableDataManager>.Instance.GetLocalizeText(123) + Singleton<TableDataManager>.Instance.m_Foodtruck[this.truckGrade].bonusplus.ToString());
 			num++;
 		}
 		if (num >= 0)
